@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CarHealth : MonoBehaviour {
+    public int CarHealthVar = 100;
+}

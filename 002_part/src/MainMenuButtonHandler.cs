@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MainMenuButtonHandler : MonoBehaviour {
+    public static int LevelMode;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class scriptforTouchEvents : MonoBehaviour {
+    public static bool canRaycast;
+}
