@@ -20,11 +20,10 @@ Console.WriteLine("   open: " + string.Join(" ", menu.LevelButtons.Select(b => b
 menu.LevelButtonsFunction(2);
 Console.WriteLine($"   levelIndex {MainGameScript.Instance.levelIndex}, objective shown {menu.OBJECTIVE.activeSelf}, selection {menu.LEVELSELECTION.activeSelf}");
 
-Console.WriteLine("3. Loading bar, mode 0");
+Console.WriteLine("3. Loading bar, mode 0, 101 frames");
 Scenes.LoadingBar(0);
-int frames = 0;
-for (; SceneManager.GetActiveScene().buildIndex == 0 && frames < 1000; frames++) Scenes.Run(1);
-Console.WriteLine($"   scene {SceneManager.GetActiveScene().buildIndex} after {frames} frames, state {MainGameScript.Instance.currentState}");
+Scenes.Run(101);
+Console.WriteLine($"   scene {SceneManager.GetActiveScene().buildIndex}, state {MainGameScript.Instance.currentState}");
 
 Console.WriteLine("4. Pedal: held 0.15 s, then released 0.15 s");
 var pedal = Scenes.Pedal();
@@ -38,8 +37,7 @@ Console.WriteLine("5. Crosshair: a car 10 m ahead, a soldier at 20 m, touched fo
 Scenes.Range();
 Scenes.Run(1);
 Console.WriteLine($"   crosshair drawn at {GUI.drawn.Single()}");
-scriptforTouchEvents.canRaycast = true;
-Scenes.Run(28);
+Scenes.Run(27);
 Console.WriteLine($"   car left {GameObject.Find("Car") != null}, soldier health {GameObject.Find("Soldier").GetComponent<v_AIController>().currentHealth}");
 
 public static class Scenes {
@@ -111,5 +109,6 @@ public static class Scenes {
         }
         GameObject.Find("Car").AddComponent<CarHealth>();
         GameObject.Find("Soldier").AddComponent<v_AIController>();
+        scriptforTouchEvents.canRaycast = true;
     }
 }

@@ -15,11 +15,11 @@ public static class Engine {
 
     internal static void Call(object target, string method) =>
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-            ?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+            ?.Invoke(target, null);
 
     static void Each(string method, Func<MonoBehaviour, bool> when) {
         foreach (var b in objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
-            if (b.enabled && b.gameObject.activeInHierarchy && when(b)) Call(b, method);
+            if (b.enabled && b.gameObject.activeSelf && when(b)) Call(b, method);
     }
 
     // One frame, in the order of Unity's player loop.
@@ -43,7 +43,7 @@ public class Object {
     public string name;
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
-        var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
+        var copy = new GameObject(original.name + "(Clone)");
         copy.transform.position = position;
         copy.components.AddRange(original.components.Select(c => (Component)c.MemberwiseClone()));
         copy.components.ForEach(c => c.gameObject = copy);
@@ -65,10 +65,9 @@ public class GameObject : Object {
         Engine.objects.Add(this);
     }
 
-    public bool activeInHierarchy => activeSelf && Engine.objects.Contains(this) && (transform.parent?.gameObject.activeInHierarchy ?? true);
     public GameObject gameObject => this;
     public void SetActive(bool value) => activeSelf = value;
-    public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+    public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.activeSelf && g.name == name);
     public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
@@ -87,11 +86,8 @@ public class Component : Object {
     public T[] GetComponents<T>() => gameObject.components.OfType<T>().ToArray();
 }
 
-public class Behaviour : Component {
+public class MonoBehaviour : Component {
     public bool enabled = true;
-}
-
-public class MonoBehaviour : Behaviour {
     internal bool started;
 
     public static void print(object message) => Debug.Log(message);
@@ -105,12 +101,11 @@ public class MonoBehaviour : Behaviour {
 
 public class Transform : Component {
     public Vector3 position;
-    public Transform parent;
     internal readonly List<Transform> children = new();
 
     public Transform GetChild(int index) => children[index];
 
-    public void SetParent(Transform p) => (parent = p).children.Add(this);
+    public void SetParent(Transform p) => p.children.Add(this);
 }
 
 // A sphere of radius 0.5.
@@ -121,7 +116,7 @@ public class Rigidbody : Component {
 }
 
 // Looks along +z, 60 degrees high: the screen is 0.866 heights away.
-public class Camera : Behaviour {
+public class Camera : Component {
     public Ray ScreenPointToRay(Vector3 p) =>
         new(transform.position, new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, Screen.height * 0.866f).normalized);
 }
@@ -163,7 +158,7 @@ public static class Physics {
     public static bool Raycast(Ray ray, out RaycastHit hit) {
         hit = default;
         float nearest = float.MaxValue;
-        foreach (var c in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>())) {
+        foreach (var c in Engine.objects.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<Collider>())) {
             var m = c.transform.position - ray.origin;
             float b = Vector3.Dot(m, ray.direction), d = b * b - Vector3.Dot(m, m) + 0.25f;
             float t = Math.Max(0, b - (float)Math.Sqrt(d));
@@ -176,10 +171,10 @@ public static class Physics {
     }
 }
 
-public enum KeyCode { Alpha1 = 49, Alpha2, Alpha3, Alpha4, Alpha5 }
+public enum KeyCode { Alpha1, Alpha2, Alpha3, Alpha4, Alpha5 }
 
 public static class Input {
-    // Keys and mouse buttons pressed or released for the next frame.
+    // Pressed or released this frame.
     public static readonly HashSet<object> down = new(), up = new();
     public static bool GetKeyDown(KeyCode key) => down.Contains(key);
     public static bool GetMouseButtonDown(int button) => down.Contains(button);

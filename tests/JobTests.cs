@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The scripts share static state, so the tests run in order, each from time 0 and an emptied scene.
+// The scripts share static state: each test starts at time 0 with shooting allowed.
 public class JobTests {
     readonly StringWriter log = new();
 
@@ -72,10 +72,8 @@ public class JobTests {
     [Fact]
     public void CrosshairShootsWhatIsAtTheCentre() {
         Scenes.Range();
-        Scenes.Run(1);
-        Assert.Equal(new Rect(928, 508, 64, 64), GUI.drawn.Single());
-        scriptforTouchEvents.canRaycast = true;
         Assert.Equal("the car health is 50\n", Log(() => Scenes.Run(1)));
+        Assert.Equal(new Rect(928, 508, 64, 64), GUI.drawn.Single());
         Assert.Equal(500, GameObject.Find("bullet_normal(Clone)").GetComponent<Rigidbody>().velocity.z);
         var car = GameObject.Find("Car");
         Assert.Equal("Smoke(Clone)", car.transform.GetChild(0).gameObject.name);
@@ -89,7 +87,6 @@ public class JobTests {
     public void OnlyEnemyOrCubeTagsTakeDamage(string tag, int health) {
         Scenes.Range();
         GameObject.Find("Car").tag = tag;
-        scriptforTouchEvents.canRaycast = true;
         Scenes.Run(1);
         Assert.Equal(health, GameObject.Find("Car").GetComponent<CarHealth>().CarHealthVar);
     }
@@ -97,7 +94,6 @@ public class JobTests {
     [Fact]
     public void CarDiesAfterCooldownThenExplodesAndIsRemoved() {
         Scenes.Range();
-        scriptforTouchEvents.canRaycast = true;
         var health = GameObject.Find("Car").GetComponent<CarHealth>();
         Scenes.Run(5);
         Assert.Equal(50, health.CarHealthVar);
@@ -105,6 +101,7 @@ public class JobTests {
         Assert.Equal((0, false), (health.CarHealthVar, health.enabled));
         Assert.NotNull(GameObject.Find("Fire(Clone)"));
         Scenes.Run(7);
+        Assert.Single(Engine.objects, g => g.name == "Fire(Clone)");
         Assert.Null(GameObject.Find("Explosion(Clone)"));
         Scenes.Run(1);
         Assert.NotNull(GameObject.Find("Explosion(Clone)"));
@@ -112,5 +109,15 @@ public class JobTests {
         Assert.NotNull(GameObject.Find("Car"));
         Scenes.Run(1);
         Assert.Null(GameObject.Find("Car"));
+    }
+
+    [Fact]
+    public void DeathsCloseTogetherEachClearTheirOwnFire() {
+        Scenes.Range();
+        GameObject.Find("Soldier").GetComponent<v_AIController>().currentHealth = 10;
+        Scenes.Run(6);
+        GameObject.Find("Car").SetActive(false);
+        Scenes.Run(21);
+        Assert.DoesNotContain(Engine.objects, g => g.name == "Fire(Clone)");
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using Invector;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,7 +14,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 	public GameObject hitParticles;
 
 	public GameObject exploision;
-	private GameObject Fire;
+	private Queue<GameObject> Fire = new Queue<GameObject> ();
 	public GameObject bullet;
 
 	private static bool OriginalOn = true;
@@ -61,7 +62,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 										print("the car health is "+hit.collider.GetComponent<CarHealth> ().CarHealthVar);
 										GameObject spark = (GameObject)Instantiate (Smoke, hit.transform.position, Quaternion.identity);
 			 							spark.transform.SetParent (hit.collider.gameObject.transform);
-	 								if (hit.collider.GetComponent<CarHealth> ().CarHealthVar <= 0) {
+	 								if (hit.collider.GetComponent<CarHealth> ().CarHealthVar <= 0 && hit.collider.GetComponent<CarHealth> ().enabled) {
 		 					 // Disabling every script stops the target acting during the 3 seconds
 		 					 // before it is removed.
 		 					 MonoBehaviour[] scripts; //  store the scripts
@@ -69,7 +70,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 		 					 foreach (MonoBehaviour script in scripts) { // each script 
 		 						 script.enabled = false; //  disabled them all
 		 					 }
-		 					 Fire = (GameObject)Instantiate (hitParticles, hit.collider.gameObject.transform.position , Quaternion.identity);
+		 					 Fire.Enqueue ((GameObject)Instantiate (hitParticles, hit.collider.gameObject.transform.position , Quaternion.identity));
 		 					 // The sequence is fire now, explosion at 2 s, object gone at 3 s.
 		 					 Invoke("DestroyEnemyFunction", 2f);
 		 					 Destroy(hit.collider.gameObject, 3.0f);
@@ -78,13 +79,13 @@ public class crossHairScriptCSharp : MonoBehaviour
 
 				else if (hit.collider.GetComponent<v_AIController> () != null) {
 					hit.collider.GetComponent<v_AIController> ().currentHealth -= 10;
-					if (hit.collider.GetComponent<v_AIController> ().currentHealth <= 0) {
+					if (hit.collider.GetComponent<v_AIController> ().currentHealth <= 0 && hit.collider.GetComponent<v_AIController> ().enabled) {
 						MonoBehaviour[] scripts; //  store the scripts
 						scripts = hit.collider.GetComponents<MonoBehaviour> (); // get all the scripts
 						foreach (MonoBehaviour script in scripts) { // each script 
 							script.enabled = false; //  disabled them all
 						}
-						Fire = (GameObject)Instantiate (hitParticles, hit.collider.gameObject.transform.position, Quaternion.identity);
+						Fire.Enqueue ((GameObject)Instantiate (hitParticles, hit.collider.gameObject.transform.position, Quaternion.identity));
 						Invoke ("DestroyEnemyFunction", 2f);
 						Destroy (hit.collider.gameObject, 3.0f);
 
@@ -96,10 +97,10 @@ public class crossHairScriptCSharp : MonoBehaviour
 	}
 
 	void DestroyEnemyFunction(){
-	// The explosion spawns at the most recently stored Fire.
-	GameObject explosion = (GameObject)Instantiate (exploision, Fire.transform.position , Quaternion.identity);
+	// The explosion spawns at the oldest stored Fire.
+	GameObject explosion = (GameObject)Instantiate (exploision, Fire.Peek ().transform.position , Quaternion.identity);
 	Destroy(explosion, 0.5f);
-	Destroy(Fire, 0.5f);
+	Destroy(Fire.Dequeue (), 0.5f);
 	}
 
 	void DestroyAgain() {
