@@ -1,32 +1,29 @@
-using System;
 using UnityEngine;
 
-[Serializable]
 public class GunShooter : MonoBehaviour {
     public GameObject[] Guns;
     /// <summary>
     /// Static: all instances share one selection.
     /// </summary>
-    [NonSerialized]
     public static int CurrentGun;
     public bool Shooting;
     public int CoolDown;
 
     public virtual void Start() {
-        GunShooter.CurrentGun = 0;
+        CurrentGun = 0;
     }
 
     public virtual void Update() {
         if (Input.GetKeyDown(KeyCode.Alpha1))
-            GunShooter.CurrentGun = 0;
+            CurrentGun = 0;
         if (Input.GetKeyDown(KeyCode.Alpha2))
-            GunShooter.CurrentGun = 1;
+            CurrentGun = 1;
         if (Input.GetKeyDown(KeyCode.Alpha3))
-            GunShooter.CurrentGun = 2;
+            CurrentGun = 2;
         if (Input.GetKeyDown(KeyCode.Alpha4))
-            GunShooter.CurrentGun = 3;
+            CurrentGun = 3;
         if (Input.GetKeyDown(KeyCode.Alpha5))
-            GunShooter.CurrentGun = 4;
+            CurrentGun = 4;
         // Release is read before press, so when both land in one frame, firing stays on.
         if (Input.GetMouseButtonUp(0))
             Shooting = false;
@@ -34,7 +31,6 @@ public class GunShooter : MonoBehaviour {
             Shooting = true;
         // Guns needs five entries with a WeaponLauncher each.
         if (Shooting)
-            ((WeaponLauncher)(Guns[GunShooter.CurrentGun]
-                .gameObject.GetComponent(typeof(WeaponLauncher)))).Shoot();
+            Guns[CurrentGun].GetComponent<WeaponLauncher>().Shoot();
     }
 }

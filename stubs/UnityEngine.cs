@@ -65,10 +65,8 @@ public class GameObject : Object {
         Engine.objects.Add(this);
     }
 
-    public GameObject gameObject => this;
     public void SetActive(bool value) => activeSelf = value;
     public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.activeSelf && g.name == name);
-    public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
     public T AddComponent<T>() where T : Component, new() {
