@@ -36,11 +36,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 	{	
 		mycamera = camera.GetComponent<Camera> ();
 		if (scriptforTouchEvents.canRaycast) {
-		float x1 = (float)Screen.width/2;   //center of screen width
-		float y1 = (float)Screen.height/2;  //center of screen height
-		int x = (int)x1;
-		int y = (int)y1;
-		Ray ray = mycamera.ScreenPointToRay (new Vector3 (x, y));
+		Ray ray = mycamera.ScreenPointToRay (new Vector3 (Screen.width / 2, Screen.height / 2));
 		Debug.DrawRay(ray.origin,ray.direction * 1000, new Color (1.0F, 0.922F, 0.016F, 1.0F));
 		RaycastHit hit;
 		// canshoot is static, so the one-second cooldown is shared by every instance. While
@@ -49,7 +45,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 				// The coroutine sets canshoot before its first yield, so the next frame is already
 				// blocked.
 				StartCoroutine(InstantiateDelay());
-				GameObject bullnew = (GameObject)Instantiate (bullet, transform.position, Quaternion.identity);
+				GameObject bullnew = Instantiate (bullet, transform.position, Quaternion.identity);
 				// The bullet flies from this object toward the hit point at 500 units per second
 				// and lives for 1 second.
 				bullnew.GetComponent<Rigidbody>().velocity = (hit.point-transform.position).normalized*500;
@@ -60,7 +56,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 										// A car takes 50 per hit, while an AI soldier takes 10.
 										hit.collider.GetComponent<CarHealth> ().CarHealthVar -= 50;
 										print("the car health is "+hit.collider.GetComponent<CarHealth> ().CarHealthVar);
-										GameObject spark = (GameObject)Instantiate (Smoke, hit.transform.position, Quaternion.identity);
+										GameObject spark = Instantiate (Smoke, hit.transform.position, Quaternion.identity);
 			 							spark.transform.SetParent (hit.collider.gameObject.transform);
 	 								if (hit.collider.GetComponent<CarHealth> ().CarHealthVar <= 0 && hit.collider.GetComponent<CarHealth> ().enabled) {
 		 					 // Disabling every script stops the target acting during the 3 seconds
@@ -70,7 +66,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 		 					 foreach (MonoBehaviour script in scripts) { // each script 
 		 						 script.enabled = false; //  disabled them all
 		 					 }
-		 					 Fire.Enqueue ((GameObject)Instantiate (hitParticles, hit.collider.gameObject.transform.position , Quaternion.identity));
+		 					 Fire.Enqueue (Instantiate (hitParticles, hit.collider.gameObject.transform.position , Quaternion.identity));
 		 					 // The sequence is fire now, explosion at 2 s, object gone at 3 s.
 		 					 Invoke("DestroyEnemyFunction", 2f);
 		 					 Destroy(hit.collider.gameObject, 3.0f);
@@ -85,7 +81,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 						foreach (MonoBehaviour script in scripts) { // each script 
 							script.enabled = false; //  disabled them all
 						}
-						Fire.Enqueue ((GameObject)Instantiate (hitParticles, hit.collider.gameObject.transform.position, Quaternion.identity));
+						Fire.Enqueue (Instantiate (hitParticles, hit.collider.gameObject.transform.position, Quaternion.identity));
 						Invoke ("DestroyEnemyFunction", 2f);
 						Destroy (hit.collider.gameObject, 3.0f);
 
@@ -98,7 +94,7 @@ public class crossHairScriptCSharp : MonoBehaviour
 
 	void DestroyEnemyFunction(){
 	// The explosion spawns at the oldest stored Fire.
-	GameObject explosion = (GameObject)Instantiate (exploision, Fire.Peek ().transform.position , Quaternion.identity);
+	GameObject explosion = Instantiate (exploision, Fire.Peek ().transform.position , Quaternion.identity);
 	Destroy(explosion, 0.5f);
 	Destroy(Fire.Dequeue (), 0.5f);
 	}
