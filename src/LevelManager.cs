@@ -11,7 +11,7 @@ public class LevelManager : MonoBehaviour {
         // Inclusive bound: the saved index itself unlocks too, and with no saved key GetInt
         // returns 0, so button 0 always opens. A saved value past the array's end throws.
         for (int i = 0; i <= PlayerPrefs.GetInt("UnlockLevels"); i++) {
-            LevelButtons[i].transform.GetChild(2).transform.gameObject.SetActive(false);
+            LevelButtons[i].transform.GetChild(2).gameObject.SetActive(false);
             LevelButtons[i].interactable = true;
         }
     }
